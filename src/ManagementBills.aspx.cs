@@ -307,17 +307,13 @@ namespace studenthostel.View.Managements
                     txtIdHD.Visible = false;
 
                     // Status 1 locks the remaining header fields and hides the save button,
-                    // leaving the dialog read-only apart from dates and notes that can no longer
-                    // be saved.
-                    if (trangThai==1)
-                    {
-                        cbbTrangThaiHoaDonDialog.Enabled = false;
-                        txtMaHDDialog.Enabled = false;
-                        cbbCBQLDialog.Enabled = false;
-                        dateNgayBatDauDialog.Enabled = false;
-                        dateNgayKetThucDialog.Enabled = false;
-                        bntEditSaveDialog.Visible = false;
-                    }
+                    // leaving the dialog read-only; any other status unlocks them again.
+                    cbbTrangThaiHoaDonDialog.Enabled = trangThai != 1;
+                    txtMaHDDialog.Enabled = trangThai != 1;
+                    cbbCBQLDialog.Enabled = trangThai != 1;
+                    dateNgayBatDauDialog.Enabled = trangThai != 1;
+                    dateNgayKetThucDialog.Enabled = trangThai != 1;
+                    bntEditSaveDialog.Visible = trangThai != 1;
 
                     dialogForm.HeaderText = "Cập nhập thông tin hóa đơn";
                     dialogForm.ShowOnPageLoad = true;
@@ -341,7 +337,7 @@ namespace studenthostel.View.Managements
             cbbCBQLDialog.Enabled = true;
             dateNgayBatDauDialog.Enabled = true;
             dateNgayKetThucDialog.Enabled = true;
-            bntEditSaveDialog.Visible = true;
+            bntNewSaveDialog.Visible = true;
             txtMaHDDialog.Text = "";
             cbbCBQLDialog.Text = "-- Xin lựa chọn --";
             txtIdHD.Text = "";
@@ -370,8 +366,7 @@ namespace studenthostel.View.Managements
             txtHieuSoDialog.Enabled = false;
             pnlHDNoiTruDialog.Visible=false;
             pnlHDSinhHoatDialog.Visible=false;
-            // A new bill shows only the create button. The edit button set visible above is hidden
-            // again here, so this line must stay after it.
+            // A new bill shows only the create button.
             bntEditSaveDialog.Visible = false;
             dialogForm.HeaderText = "Thêm mới hóa đơn";
 
@@ -545,8 +540,7 @@ namespace studenthostel.View.Managements
                     return;
                 }
 
-                // The code sent to UpdateOnlyByIdHD is the stored one, taken from the database row
-                // rather than the dialog text.
+                // The stored code, against which the typed code is checked for clashes.
                 String maHD = dt.Rows[0]["MaHD"].ToString();
 
                 // The code may stay unchanged on edit. A match is rejected only when the typed
@@ -570,9 +564,9 @@ namespace studenthostel.View.Managements
                 DateTime ngayThuTien = dateNgayThuTienDialog.Date;
                 String ghiChu = txtGhiChuDialog.Text;
 
-                double soTien = 0;
+                double soTien = double.Parse(dt.Rows[0]["SoTien"].ToString());
 
-                if (new StudentHostel.BusinessLogicLayer.HoaDonBLL().UpdateOnlyByIdHD(maHD, cbql, phong, soTien, ngayTaoHoaDon, ngayThuTien, ngayKT, ngayBD, ghiChu, false, loaiBieuGiaHoaDon, idHD, trangThaiHoaDon))
+                if (new StudentHostel.BusinessLogicLayer.HoaDonBLL().UpdateOnlyByIdHD(txtMaHDDialog.Text, cbql, phong, soTien, ngayTaoHoaDon, ngayThuTien, ngayKT, ngayBD, ghiChu, false, loaiBieuGiaHoaDon, idHD, trangThaiHoaDon))
                 {
                     // Đã lưu hóa đơn thành công 
                     // Cập nhập tiếp thông tin theo các loại hóa đơn ! 
@@ -942,10 +936,10 @@ namespace studenthostel.View.Managements
             if (cbbTrangThaiHoaDonDialog.SelectedIndex > 0)
             {
                 /// Update số tiền hóa đơn
-                DataTable dt = new StudentHostel.BusinessLogicLayer.BieuGiaHoaDonBLL().SelectOnlyByIdBGHD(int.Parse(cbbTrangThaiHoaDonDialog.Value.ToString()));
+                DataTable dt = new StudentHostel.BusinessLogicLayer.BieuGiaHoaDonBLL().SelectOnlyByIdBGHD(int.Parse(cbbLoaiBieuGiaHoaDonDialog.Value.ToString()));
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    lblDonViDialog.Text = dt.Rows[0]["SoTien"].ToString() + " " + dt.Rows[0]["DonVi"].ToString();
+                    lblDonViDialog.Text = dt.Rows[0]["SoTen"].ToString() + " " + dt.Rows[0]["DonVi"].ToString();
                 }
             }
             else
