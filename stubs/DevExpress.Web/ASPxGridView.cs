@@ -70,6 +70,11 @@ namespace DevExpress.Web.ASPxGridView
             row.Cells.AddAt(0, cell);
         }
 
+        protected override void InitializePager(GridViewRow row, int columnSpan, PagedDataSource pagedDataSource)
+        {
+            base.InitializePager(row, columnSpan + 1, pagedDataSource);
+        }
+
         /// <summary>
         /// A grid bound through DataSource moves its page itself, then raises PageIndexChanged.
         /// </summary>
