@@ -3,7 +3,7 @@
 # starts PostgreSQL, fastcgi-mono-server4 and nginx. Running it again while the site runs is harmless.
 set -e
 cd "$(dirname "$0")"
-if ! command -v fastcgi-mono-server4 > /dev/null || ! command -v nginx > /dev/null || ! command -v curl > /dev/null; then
+if ! dpkg -s mono-complete mono-fastcgi-server4 nginx-light curl > /dev/null 2>&1; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete mono-fastcgi-server4 nginx-light curl
 fi
