@@ -37,7 +37,8 @@ namespace DevExpress.Web.ASPxGridView
         }
 
         /// <summary>
-        /// One object[] of the given fields' key values for each ticked row.
+        /// One object[] of the given fields' key values for each ticked row, found by their place in
+        /// DataKeyNames, since the data's own column names may differ in case.
         /// </summary>
         public List<object> GetSelectedFieldValues(String[] fields)
         {
