@@ -42,16 +42,11 @@ namespace DevExpress.Web.ASPxGridView
         /// </summary>
         public List<object> GetSelectedFieldValues(String[] fields)
         {
+            int[] keys = Array.ConvertAll(fields, field => Array.FindIndex(DataKeyNames, name => String.Equals(name, field, StringComparison.OrdinalIgnoreCase)));
             List<object> values = new List<object>();
             foreach (GridViewRow row in SelectedRows)
             {
-                object[] rowValues = new object[fields.Length];
-                for (int i = 0; i < fields.Length; i++)
-                {
-                    int key = Array.FindIndex(DataKeyNames, name => String.Equals(name, fields[i], StringComparison.OrdinalIgnoreCase));
-                    rowValues[i] = DataKeys[row.RowIndex].Values[key];
-                }
-                values.Add(rowValues);
+                values.Add(Array.ConvertAll(keys, key => DataKeys[row.RowIndex].Values[key]));
             }
             return values;
         }
