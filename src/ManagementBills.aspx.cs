@@ -70,10 +70,14 @@ namespace studenthostel.View.Managements
         protected DevExpress.Web.ASPxEditors.ASPxButton bntCancel;
 
         /// <summary>
-        /// Holds the row count of the most recent bind on this request. It is used only for the
-        /// "All" page size.
+        /// Holds the row count of the most recent bind. It is used only for the "All" page size,
+        /// which is chosen on a later request, so it is kept in view state.
         /// </summary>
-        private int RowCount = 0;
+        private int RowCount
+        {
+            get { return ViewState["RowCount"] == null ? 0 : (int)ViewState["RowCount"]; }
+            set { ViewState["RowCount"] = value; }
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -400,8 +404,8 @@ namespace studenthostel.View.Managements
             if (value.Equals("All"))
             {
                 // "All" sizes the page to the row count of the last load or search held in
-                // RowCount. This field is an instance field, so it is not kept between requests.
-                GridChange.SettingsPager.PageSize = RowCount;
+                // RowCount; a page holds at least one row, even after an empty search.
+                GridChange.SettingsPager.PageSize = Math.Max(RowCount, 1);
             }
             else
             {
@@ -445,6 +449,7 @@ namespace studenthostel.View.Managements
                 if (dtBieuGia == null || dtBieuGia.Rows.Count <= 0)
                 {
                     MessageBox.Show("Có lỗi xảy ra vui lòng, thử lại sau hoặc liên hệ với bộ phận quản trị hệ thống.");
+                    return;
                 }
 
                 // Hóa đơn nội trú

@@ -105,7 +105,7 @@ namespace DevExpress.Web.ASPxGridView
     }
 
     /// <summary>
-    /// A page size below 1 turns paging off, so every row stands on one page.
+    /// The page size is the grid's own, which refuses a size below 1.
     /// </summary>
     public class GridViewPagerSettings
     {
@@ -118,15 +118,8 @@ namespace DevExpress.Web.ASPxGridView
 
         public int PageSize
         {
-            get { return grid.AllowPaging ? grid.PageSize : 0; }
-            set
-            {
-                grid.AllowPaging = value > 0;
-                if (value > 0)
-                {
-                    grid.PageSize = value;
-                }
-            }
+            get { return grid.PageSize; }
+            set { grid.PageSize = value; }
         }
     }
 }
