@@ -13,7 +13,7 @@ namespace StudentHostel.Tests
         public const String NothingTicked = "[KTX] - Bạn chưa chọn dòng dữ liệu nào để thao tác";
 
         [Fact]
-        public async Task J1_OpenListsBillsWithNamesAndFillsCombos()
+        public async Task OpenListsBillsWithNamesAndFillsCombos()
         {
             BillsPage page = await BillsPage.Open();
             Assert.Equal(new[] { "HD001", "Nguyễn Văn An", "A101", "Khu A", "Hóa đơn nội trú", "Nội trú phòng 8 người", "1200000" }, page.Row("HD001").GetRange(0, 7));
@@ -23,7 +23,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J2_SearchByCode()
+        public async Task SearchByCode()
         {
             BillsPage page = await BillsPage.Open();
             page.Fields["txtMaHDSearch"] = "HD01";
@@ -33,7 +33,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J3_SecondPage()
+        public async Task SecondPage()
         {
             BillsPage page = await BillsPage.Open();
             await page.Post("GridChange", "Page$2");
@@ -42,7 +42,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J4_RoomPicksItsArea()
+        public async Task RoomPicksItsArea()
         {
             BillsPage page = await BillsPage.Open();
             await page.Choose("cbbPhongSearch", "B201");
@@ -50,7 +50,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J5_AddLodgingBill()
+        public async Task AddLodgingBill()
         {
             BillsPage page = await BillsPage.Open();
             page.Fields["txtMaHDSearch"] = "HD100";
@@ -70,7 +70,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J6_DialogTypeNarrowsPlansAndStatusShowsPrice()
+        public async Task DialogTypeNarrowsPlansAndStatusShowsPrice()
         {
             BillsPage page = await BillsPage.Open();
             await page.Post("lkbtAddNew");
@@ -84,7 +84,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J7_MeterDifference()
+        public async Task MeterDifference()
         {
             BillsPage page = await BillsPage.Open();
             await page.Post("lkbtAddNew");
@@ -96,7 +96,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J8_EditChangesCodeAndKeepsAmount()
+        public async Task EditChangesCodeAndKeepsAmount()
         {
             BillsPage page = await BillsPage.Open();
             page.Tick("HD006");
@@ -114,7 +114,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J9_DeleteTickedBill()
+        public async Task DeleteTickedBill()
         {
             BillsPage page = await BillsPage.Open();
             page.Tick("HD003");
@@ -124,7 +124,7 @@ namespace StudentHostel.Tests
         }
 
         [Fact]
-        public async Task J10_CloseDialog()
+        public async Task CloseDialog()
         {
             BillsPage page = await BillsPage.Open();
             await page.Post("lkbtAddNew");
