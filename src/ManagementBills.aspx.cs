@@ -222,9 +222,7 @@ namespace studenthostel.View.Managements
         {
             try
             {
-                int count = GridChange.Selection.Count;
-                int loai = 0;
-                if (count > 0)
+                if (GridChange.Selection.Count > 0)
                 {
                     var values = GridChange.GetSelectedFieldValues(new String[] { "MaHD", "IdHD" });
                     int id = 0;
@@ -240,7 +238,7 @@ namespace studenthostel.View.Managements
                    // Bill type decides which detail panel is shown. Type 3 is lodging, while types
                    // 1 and 2 are utilities read from meters. Any other type shows neither panel
                    // and leaves the dialog closed.
-                   loai = int.Parse(dt.Rows[0]["IdLoaiHoaDon"].ToString());
+                   int loai = int.Parse(dt.Rows[0]["IdLoaiHoaDon"].ToString());
 
                     txtMaHDDialog.Text = dt.Rows[0]["MaHD"].ToString();
                     cbbCBQLDialog.Text = dt.Rows[0]["HoTenCBQL"].ToString();
@@ -275,7 +273,7 @@ namespace studenthostel.View.Managements
                         }
 
                     }
-                    else if ((loai == 1 || loai == 2))
+                    else if (loai == 1 || loai == 2)
                     {
                         pnlHDNoiTruDialog.Visible = false;
                         pnlHDSinhHoatDialog.Visible = true;
@@ -627,8 +625,7 @@ namespace studenthostel.View.Managements
 
         protected void lbtDeletes_Click(object sender, EventArgs e)
         {
-            int count = GridChange.Selection.Count;
-            if (count > 0)
+            if (GridChange.Selection.Count > 0)
             {
                 var values = GridChange.GetSelectedFieldValues(new String[] { "MaHD", "IdHD" });
                 int id = 0;
