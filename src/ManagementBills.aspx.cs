@@ -968,9 +968,5 @@ namespace studenthostel.View.Managements
                     txtHieuSoDialog.Text = Convert.ToString(int.Parse(txtChiSoSauDialog.Text) - int.Parse(txtChiSoTruocDialog.Text));
             }
         }
-
-        public ManagementBills()
-        {
-        }
     }
 }
