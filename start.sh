@@ -8,6 +8,10 @@ if ! dpkg -s mono-complete mono-fastcgi-server4 nginx-light curl > /dev/null 2>&
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete mono-fastcgi-server4 nginx-light curl
 fi
 dotnet build src/StudentHostel.csproj
+# A socket lock left by a server that no longer runs stops the start when its pid now belongs to another process.
+if ! service postgresql status > /dev/null; then
+    rm -f /var/run/postgresql/.s.PGSQL.5432.lock
+fi
 service postgresql start
 if [ -z "$(su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname = 'studenthostel'\"")" ]; then
     su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname = 'studenthostel'\"" | grep -q 1 \

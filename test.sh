@@ -1,8 +1,8 @@
 #!/bin/bash
-# Reloads the database from src/Database/StudentHostel.sql, starts the site and runs the tests against it.
+# Starts the site, reloads the database from src/Database/StudentHostel.sql and runs the tests against it.
 set -e
 cd "$(dirname "$0")"
-service postgresql start
+./start.sh
 su postgres -c "psql -c 'DROP DATABASE IF EXISTS studenthostel WITH (FORCE)'"
 # The site's pooled connections went with the database: the host starts anew.
 pkill -f fastcgi-mono-server4 || true
